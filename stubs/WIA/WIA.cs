@@ -36,26 +36,61 @@ namespace WIA
 
     public class Device
     {
+        public Device(string deviceID, WiaDeviceType type, params Item[] items)
+        {
+            this.DeviceID = deviceID;
+            this.Type = type;
+            this.Items = new Items();
+            this.Items.AddRange(items);
+        }
+
+        public string DeviceID { get; }
+
+        public WiaDeviceType Type { get; }
+
+        public Items Items { get; }
     }
 
     public class Item
     {
+        public Item(string itemID)
+        {
+            this.ItemID = itemID;
+        }
+
+        public string ItemID { get; }
     }
 
-    public class Items
+    public class Items : System.Collections.Generic.List<Item>
     {
     }
 
+    /// <summary>
+    /// Carries the item it was transferred from, so a caller can see what came back.
+    /// </summary>
     public class ImageFile
     {
+        public ImageFile(Item item, string formatID)
+        {
+            this.Item = item;
+            this.FormatID = formatID;
+        }
+
+        public Item Item { get; }
+
+        public string FormatID { get; }
     }
 
-    public class DeviceInfos
+    public class DeviceInfos : System.Collections.Generic.List<Device>
     {
     }
 
     public enum WiaDeviceType
     {
+        UnspecifiedDeviceType = 0,
+        ScannerDeviceType = 1,
+        CameraDeviceType = 2,
+        VideoDeviceType = 3,
     }
 
     public enum WiaImageIntent
