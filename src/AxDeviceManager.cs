@@ -155,15 +155,14 @@ namespace AxWIA
         }
         
         /// <summary>
-        /// The handler field is read once for the null test and again for the call. A concurrent
-        /// remove between the two can leave it null. Handlers run on whatever thread COM delivers
-        /// on.
+        /// Handlers run on whatever thread COM delivers on.
         /// </summary>
         internal void RaiseOnOnEvent(object sender, _IDeviceManagerEvents_OnEventEvent e)
         {
-            if ((this.onEventHandler != null))
+            _IDeviceManagerEvents_OnEventEventHandler handler = this.onEventHandler;
+            if ((handler != null))
             {
-                this.onEventHandler(sender, e);
+                handler(sender, e);
             }
         }
     }
