@@ -1,5 +1,6 @@
 // Stand-in for WIA's interop assembly, which only Windows has (it comes from WIA's type library).
-// It declares only the types and members that src/ calls, in the form src/ calls them.
+// It declares the types and members that src/ calls, in the form src/ calls them, and what the
+// stand-ins beside it need of Device, Item, Items, ImageFile and DeviceInfos.
 namespace WIA
 {
     public interface ICommonDialog
